@@ -109,5 +109,35 @@ namespace Captura.Tests
                 Assert.Contains("Sending HTML file", printer);
             }
         }
+
+        [Fact]
+        public void BuscarLaudosNaoRepeteDocumentoJaGuardadoSalvoNoTesteDeNovo()
+        {
+            using (Ambiente amb = new Ambiente())
+            {
+                amb.IniciaServico(DadosDoServico());
+                amb.Usuario("maria", "senha1", pastaEntrada: 1);
+                string inicio = Hoje + " 00:00", fim = DateTime.Now.ToString("yyyy-MM-dd HH:mm");
+                Label label = new Label();
+                ProgressBar barra = new ProgressBar();
+                BuscarLaudos busca = new BuscarLaudos(false, "maria", "senha1", inicio, fim, "captura", "2.00", 5);
+                busca.LabelStatus = label;
+                busca.ProgressStatus = barra;
+                new CommandHandler().Run(busca);
+                Assert.Equal("Recebendo documento 3 de 3", label.Text);
+                Assert.Equal(3, barra.Value);
+                Assert.Equal(3, barra.Maximum);
+                amb.Sql("UPDATE DOCS SET SITUACAO = 'L'");
+
+                new CommandHandler().Run(new BuscarLaudos(false, "maria", "senha1", inicio, fim, "captura", "2.00", 5));
+                Assert.Equal("3", amb.Valor("SELECT COUNT(*) FROM DOCS WHERE PASTA = 1 AND SITUACAO = 'L'"));
+                new CommandHandler().Run(new BuscarLaudos(true, "maria", "senha1", inicio, fim, "captura", "2.00", 5));
+                Assert.Equal("3", amb.Valor("SELECT COUNT(*) FROM DOCS WHERE PASTA = 1 AND SITUACAO = 'N'"));
+                Assert.Equal("COLESTEROL 180 mg/dL", amb.Valor("SELECT CONTEUDO FROM DOCS WHERE DOCUMENTO = '1003'"));
+                string[] log = amb.Log("LogExecucao.txt").Trim().Split('\n');
+                Assert.EndsWith("maria - 0 documento(s) recebido(s)", log[1]);
+                Assert.EndsWith("maria - 3 documento(s) recebido(s)", log[2]);
+            }
+        }
     }
 }
