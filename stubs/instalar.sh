@@ -24,7 +24,7 @@ conf.SetValue("Tipo DB", "ACCESS");
 conf.SetValue("Caminho DB", "$pasta");
 conf.SetValue("Caminho App", "$pasta");
 conf.SetValue("Caminho Imagens", "$pasta");
-conf.SetValue("Conexao", "Driver={SQLite3};Database={0}");
+conf.SetValue("Conexao", "Driver={SQLite3};Database={0};NoCreat=1");
 conf.SetValue("URL WebService", "$url");
 foreach (var parte in new[] { "Cabecalho", "Rodape" }) {
     var k = conf.CreateSubKey(parte);

@@ -667,7 +667,7 @@ namespace Captura
                 frmPrincipal.GetInstance().GetChildWindow(UsuarioAtivo.Login).TVPastas.SelectedNode = nodo;
                 frmPrincipal.GetInstance().GetChildWindow(UsuarioAtivo.Login).lblPasta.Text = frmPrincipal.GetInstance().GetChildWindow(UsuarioAtivo.Login).TVPastas.SelectedNode.Text + " (0 Documentos)";
 
-                if (!frmPrincipal.GetInstance().GetChildWindow(UsuarioAtivo.Login).EditPasta(frmPrincipal.GetInstance().GetChildWindow(UsuarioAtivo.Login).TVPastas.Text))
+                if (!frmPrincipal.GetInstance().GetChildWindow(UsuarioAtivo.Login).EditPasta(frmPrincipal.GetInstance().GetChildWindow(UsuarioAtivo.Login).TVPastas.SelectedNode.Text))
                 {
                     return;
                 }

@@ -38,7 +38,7 @@ namespace Captura.Tests
             conf.SetValue("Caminho DB", Pasta);
             conf.SetValue("Caminho App", Pasta);
             conf.SetValue("Caminho Imagens", Pasta);
-            conf.SetValue("Conexao", "Driver={SQLite3};Database={0}");
+            conf.SetValue("Conexao", "Driver={SQLite3};Database={0};NoCreat=1");
             conf.SetValue("URL WebService", "");
             foreach (string parte in new[] { "Cabecalho", "Rodape" })
             {
