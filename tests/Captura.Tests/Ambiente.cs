@@ -167,7 +167,8 @@ namespace Captura.Tests
                     System.Reflection.FieldInfo texto = f.GetType().GetField("msgbox_text", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
                     if (texto != null)
                         Mensagens.Add((string)texto.GetValue(f));
-                    acao(f);
+                    Form alvo = f;
+                    alvo.BeginInvoke(new Action(() => acao(alvo)));
                 }
             };
             _timer.Start();
