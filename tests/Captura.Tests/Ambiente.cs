@@ -190,18 +190,39 @@ namespace Captura.Tests
 {
     public static class Tela
     {
-        /// <summary>Executa o código de janelas numa thread STA própria, como o Main dos programas, e repassa a falha.</summary>
+        private static readonly System.Collections.Concurrent.BlockingCollection<Action> _fila = new System.Collections.Concurrent.BlockingCollection<Action>();
+        private static System.Threading.Thread _ui;
+
+        /// <summary>
+        /// Executa o código de janelas numa só thread STA, como a do Main dos programas (o Mono liga o
+        /// WindowsFormsSynchronizationContext à primeira thread de janelas), e repassa a falha.
+        /// </summary>
         public static void Executa(Action acao)
         {
-            Exception falha = null;
-            System.Threading.Thread t = new System.Threading.Thread(() =>
+            if (_ui == null)
             {
+                _ui = new System.Threading.Thread(() => { foreach (Action a in _fila.GetConsumingEnumerable()) a(); });
+                _ui.IsBackground = true;
+                _ui.SetApartmentState(System.Threading.ApartmentState.STA);
+                _ui.Start();
+            }
+            Exception falha = null;
+            System.Threading.ManualResetEvent fim = new System.Threading.ManualResetEvent(false);
+            _fila.Add(() =>
+            {
+                System.Threading.SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
                 try { acao(); }
                 catch (Exception ex) { falha = ex; }
+                // consome o pedido de saída que um Application.Exit do código deixou para o próximo laço
+                ApplicationContext contexto = new ApplicationContext();
+                System.Windows.Forms.Timer fimDoLaco = new System.Windows.Forms.Timer { Interval = 10 };
+                fimDoLaco.Tick += delegate { fimDoLaco.Stop(); contexto.ExitThread(); };
+                fimDoLaco.Start();
+                Application.Run(contexto);
+                fimDoLaco.Dispose();
+                fim.Set();
             });
-            t.SetApartmentState(System.Threading.ApartmentState.STA);
-            t.Start();
-            if (!t.Join(120000))
+            if (!fim.WaitOne(120000))
                 throw new TimeoutException("a janela não terminou");
             if (falha != null)
                 throw new Exception(falha.Message, falha);

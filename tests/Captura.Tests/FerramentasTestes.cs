@@ -148,5 +148,136 @@ namespace Captura.Tests
                 Assert.Contains("<td align='right'><img src='" + amb.Pasta + "imagens\\logos\\meu.gif'></td>", html);
             }
         }
+
+        [Fact]
+        public void ConfigurarImpressaoColocaERetiraItensEGravaOPageSetup()
+        {
+            using (Ambiente amb = new Ambiente())
+            {
+                string[] depoisDeRetirar = null;
+                Tela.Executa(() =>
+                {
+                    frmEditAtributos tela = new frmEditAtributos();
+                    tela.Show();
+                    Assert.False(tela.cmdRemCabecalho.Enabled);
+                    tela.lstOpcoes.SelectedItem = "Numeração da Página";
+                    tela.cmdAdCabecalho.PerformClick();
+                    tela.lstOpcoes.SelectedItem = "Título";
+                    tela.cmdAdCabecalho.PerformClick();
+                    Assert.Equal("Título|Página 1 de N", tela.lblEsqCab.Text + "|" + tela.lblDirCab.Text);
+                    Assert.False(tela.cmdAdCabecalho.Enabled);
+                    tela.cmdRemCabecalho.PerformClick();
+                    depoisDeRetirar = tela.lstOpcoes.Items.Cast<string>().Concat(new[] { tela.lblEsqCab.Text, tela.lblDirCab.Text }).ToArray();
+                    tela.lstOpcoes.SelectedItem = "Título";
+                    tela.cmdAdCabecalho.PerformClick();
+                    tela.lstOpcoes.SelectedItem = "Data de Impressão";
+                    tela.cmdAdRodape.PerformClick();
+                    tela.lstOpcoes.SelectedItem = "Branco";
+                    tela.cmdAdRodape.PerformClick();
+                    tela.cmdOk.PerformClick();
+                });
+                Assert.Equal(new[] { "Título", "Data de Impressão", "Branco", "Página 1 de N", "" }, depoisDeRetirar);
+                Assert.Equal("Título", CapturaApp.PegaConfiguracoes("Configuracao\\Cabecalho", "Esquerda"));
+                Assert.Equal("Página 1 de N", CapturaApp.PegaConfiguracoes("Configuracao\\Cabecalho", "Direita"));
+                Assert.Equal("", CapturaApp.PegaConfiguracoes("Configuracao\\Rodape", "Esquerda"));
+                Assert.Equal(DateTime.Today.ToString("dd/MM/yyyy"), CapturaApp.PegaConfiguracoes("Configuracao\\Rodape", "Direita"));
+                RegistryKey pagina = Registry.CurrentUser.OpenSubKey(@"Software\Microsoft\Internet Explorer\PageSetup");
+                Assert.Equal("&w&bPágina &p de &P", pagina.GetValue("header"));
+                Assert.Equal("&b&d", pagina.GetValue("footer"));
+
+                Tela.Executa(() =>
+                {
+                    frmEditAtributos tela = new frmEditAtributos();
+                    tela.Show();
+                    depoisDeRetirar = tela.lstOpcoes.Items.Cast<string>().ToArray();
+                    Assert.False(tela.cmdAdCabecalho.Enabled);
+                    Assert.Equal(DateTime.Today.ToString("dd/MM/yyyy"), tela.lblDirRod.Text);
+                });
+                Assert.Equal(new[] { "Branco" }, depoisDeRetirar);
+            }
+        }
+
+        [Fact]
+        public void CopiaDeSegurancaERestauracao()
+        {
+            using (Ambiente amb = new Ambiente())
+            {
+                string copia = amb.Pasta + "copia.bkp";
+                amb.Usuario("ana", "abc");
+                Dialogos d = null;
+                int escolhas = 0;
+                Tela.Executa(() =>
+                {
+                    d = new Dialogos(f =>
+                    {
+                        if (Dialogos.EhMensagem(f))
+                            f.DialogResult = DialogResult.Yes;
+                        else
+                            EscolheArquivo(f, escolhas++ == 0 ? amb.Pasta + "copia.txt" : copia);
+                    });
+                    CapturaApp.GerarCopiaSeguranca();
+                    CapturaApp.GerarCopiaSeguranca();
+                    amb.Usuario("rui", "x");
+                    CapturaApp.RestaurarCopiaSeguranca();
+                    d.Dispose();
+                });
+                Assert.Equal("Só é permitido selecionar arquivos com extensão \".bkp\"!", d.Mensagens[0]);
+                Assert.StartsWith("Você está prestes a restaurar a cópia de backup", d.Mensagens[1]);
+                Assert.StartsWith("O sistema será finalizado agora.", d.Mensagens[2]);
+                Assert.False(File.Exists(amb.Pasta + "copia.txt"));
+                Assert.Equal("2", amb.Valor("SELECT COUNT(*) FROM USUARIO"));
+                Assert.True(File.Exists(amb.Pasta + "SLCaptura.old"));
+
+                CapturaApp.InicializaDB();
+                Assert.Equal("ana", amb.Valor("SELECT GROUP_CONCAT(LOGIN) FROM USUARIO"));
+                string backup = "", banco = "";
+                CapturaApp.PegaPathRecuperarDB(ref backup, ref banco);
+                Assert.Equal("", backup);
+            }
+        }
+
+        [Fact]
+        public void VerificarAtualizacaoComparaComAVersaoDoServico()
+        {
+            using (Ambiente amb = new Ambiente())
+            {
+                string dados = DadosDoServico("2.10");
+                amb.IniciaServico(dados);
+                amb.Usuario("ana", "abc");
+                Dialogos d = null;
+                CapturaTestes.ComPrincipal(amb, "ana", (principal, docs) =>
+                {
+                    d = new Dialogos(f => f.DialogResult = DialogResult.OK);
+                    principal.mnuFerramentas.DropDownItems[6].PerformClick();
+                    File.WriteAllText(Path.Combine(dados, "versao.txt"), "2.00");
+                    principal.mnuFerramentas.DropDownItems[6].PerformClick();
+                    amb.Sql("UPDATE USUARIO SET SENHA = 'errada'");
+                    principal.mnuFerramentas.DropDownItems[6].PerformClick();
+                    d.Dispose();
+                });
+                Assert.Equal(new[] { "Existe uma nova versão disponível: 2.10. Versão instalada: 2.00.", "A versão instalada (2.00) é a mais recente.", "Usuário ou senha inválidos" }, d.Mensagens);
+            }
+        }
+
+        [Fact]
+        public void CriptografaEConfiguracoesPadrao()
+        {
+            CapturaApp app = new CapturaApp();
+            Assert.Equal("30303nrirgrrin", app.Criptografa("cab", "ana", "abc"));
+            Assert.Equal("", app.Criptografa("c", "u", "ab"));
+            Assert.Equal("", app.Criptografa("c", "u", "123456789"));
+            Assert.Equal("31001n0123456789l1!", app.Criptografa("c", "0123456789", "x1!"));
+
+            using (Ambiente amb = new Ambiente())
+            {
+                CapturaApp.AppPath = amb.Pasta;
+                System.Xml.XmlElement exporta = (System.Xml.XmlElement)CapturaApp.PegaConfiguracao().SelectSingleNode("/Settings/Configuracao");
+                Assert.Equal("C|", exporta.GetAttribute("ComposicaoNome") + "|" + exporta.GetAttribute("PathDestino"));
+                System.Xml.XmlElement proxy = (System.Xml.XmlElement)CapturaApp.PegaConfiguracaoProxy().SelectSingleNode("/ProxySettings/Configuracao");
+                Assert.Equal("N|N||||", string.Join("|", new[] { "UsaProxy", "IntegradaWindows", "HTTP", "Porta", "Usuario", "Senha" }.Select(proxy.GetAttribute)));
+                Assert.True(File.Exists(amb.Pasta + "Captura.proxy.xml"));
+                Assert.Same(null, CapturaApp.PegaConfiguracao().SelectSingleNode("/Settings/Configuracao[2]"));
+            }
+        }
     }
 }
