@@ -230,7 +230,7 @@ namespace Captura.Tests
                     d = new Dialogos(f => f.DialogResult = DialogResult.Yes);
                     docs.LVDocs.Items[0].Selected = true;
                     CapturaApp.ExcDocumento(docs.LVDocs, "0");
-                    Assert.Equal(0, docs.LVDocs.Items.Count);
+                    Assert.Empty(docs.LVDocs.Items);
                     Assert.Equal("2", amb.Valor("SELECT PASTA FROM DOCS WHERE DOCUMENTO = '7'"));
 
                     docs.FillTree(2);

@@ -276,7 +276,7 @@ namespace Captura.Tests
                 System.Xml.XmlElement proxy = (System.Xml.XmlElement)CapturaApp.PegaConfiguracaoProxy().SelectSingleNode("/ProxySettings/Configuracao");
                 Assert.Equal("N|N||||", string.Join("|", new[] { "UsaProxy", "IntegradaWindows", "HTTP", "Porta", "Usuario", "Senha" }.Select(proxy.GetAttribute)));
                 Assert.True(File.Exists(amb.Pasta + "Captura.proxy.xml"));
-                Assert.Same(null, CapturaApp.PegaConfiguracao().SelectSingleNode("/Settings/Configuracao[2]"));
+                Assert.Null(CapturaApp.PegaConfiguracao().SelectSingleNode("/Settings/Configuracao[2]"));
             }
         }
     }
