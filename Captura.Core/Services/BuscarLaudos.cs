@@ -69,6 +69,8 @@ namespace Captura.Core.Services
                 XmlNodeList laudos = xml.SelectNodes("/laudos/laudo");
 
                 DocsDAO docsDAO = new DocsDAO();
+                ClientesDAO clientesDAO = new ClientesDAO();
+                UsuCliDAO usuCliDAO = new UsuCliDAO();
                 Usuario usuario = new UsuarioDAO().Obter(_login);
                 int recebidos = 0;
                 for (int i = 0; i < laudos.Count; i++)
@@ -126,7 +128,6 @@ namespace Captura.Core.Services
                     docsDAO.Inserir(doc);
                     recebidos++;
 
-                    ClientesDAO clientesDAO = new ClientesDAO();
                     if (clientesDAO.Obter(cliente) == null)
                     {
                         Clientes novo = new Clientes();
@@ -134,7 +135,6 @@ namespace Captura.Core.Services
                         novo.SisLab = laudo.GetAttribute("sislab");
                         clientesDAO.Inserir(novo);
                     }
-                    UsuCliDAO usuCliDAO = new UsuCliDAO();
                     if (usuCliDAO.Obter(_login, cliente) == null)
                     {
                         UsuCli usucli = new UsuCli();
