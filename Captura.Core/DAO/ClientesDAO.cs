@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using System.Data;
 using Captura.Core.Dominio;
 
@@ -16,8 +15,7 @@ namespace Captura.Core.DAO
 
         public Clientes Obter(string cliente)
         {
-            List<Clientes> lista = Consulta("SELECT * FROM CLIENTES WHERE CLIENTE = ?", Monta, cliente);
-            return lista.Count == 0 ? null : lista[0];
+            return ConsultaUm("SELECT * FROM CLIENTES WHERE CLIENTE = ?", Monta, cliente);
         }
 
         public void Inserir(Clientes c)

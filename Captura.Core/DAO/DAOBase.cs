@@ -51,6 +51,13 @@ namespace Captura.Core.DAO
             return lista;
         }
 
+        /// <summary>O primeiro registro da consulta, ou null quando não há nenhum.</summary>
+        protected T ConsultaUm<T>(string sql, Func<IDataRecord, T> monta, params object[] valores) where T : class
+        {
+            List<T> lista = Consulta(sql, monta, valores);
+            return lista.Count == 0 ? null : lista[0];
+        }
+
         protected static string Texto(IDataRecord registro, string coluna)
         {
             object valor = registro[coluna];

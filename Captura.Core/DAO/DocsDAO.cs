@@ -44,8 +44,7 @@ namespace Captura.Core.DAO
 
         public Docs Obter(string login, string cliente, string documento)
         {
-            List<Docs> lista = Consulta("SELECT * FROM DOCS WHERE LOGIN = ? AND CLIENTE = ? AND DOCUMENTO = ?", Monta, login, cliente, documento);
-            return lista.Count == 0 ? null : lista[0];
+            return ConsultaUm("SELECT * FROM DOCS WHERE LOGIN = ? AND CLIENTE = ? AND DOCUMENTO = ?", Monta, login, cliente, documento);
         }
 
         public void Inserir(Docs d)

@@ -26,8 +26,7 @@ namespace Captura.Core.DAO
 
         public UsuCli Obter(string login, string cliente)
         {
-            List<UsuCli> lista = Consulta("SELECT * FROM USUCLI WHERE LOGIN = ? AND CLIENTE = ?", Monta, login, cliente);
-            return lista.Count == 0 ? null : lista[0];
+            return ConsultaUm("SELECT * FROM USUCLI WHERE LOGIN = ? AND CLIENTE = ?", Monta, login, cliente);
         }
 
         public void Inserir(UsuCli u)

@@ -29,8 +29,7 @@ namespace Captura.Core.DAO
 
         public Usuario Obter(string login)
         {
-            List<Usuario> lista = Consulta("SELECT * FROM USUARIO WHERE LOGIN = ?", Monta, login);
-            return lista.Count == 0 ? null : lista[0];
+            return ConsultaUm("SELECT * FROM USUARIO WHERE LOGIN = ?", Monta, login);
         }
 
         /// <summary>Grava o usuário com as três pastas criadas pelo sistema.</summary>
