@@ -1,7 +1,9 @@
 using System;
 using System.Windows.Forms;
+using AutoCaptura.producao;
 using Captura.Core.DAO;
 using Captura.Core.Dominio;
+using Captura.Core.Services;
 
 namespace Captura
 {
@@ -107,6 +109,23 @@ namespace Captura
 			if (txtNova.Text != txtConfirma.Text)
 			{
 				MessageBox.Show("A nova senha e a confirmação não conferem.", CapturaApp.MSGERRO);
+				return;
+			}
+			// A mesma senha vale no laboratório: o serviço a troca antes que ela seja gravada aqui.
+			int idusua = 0, sessao = 0;
+			string strCripto = "", strErro = "";
+			try
+			{
+				EnvioFrontEnd servico = BuscarLaudos.CriaServico();
+				servico.Autenticacao(CapturaApp.ID_SISTEMA, CapturaApp.CD_SISTEMA, usuario.Login, usuario.Senha, txtNova.Text, CapturaApp.PegaVersaoApp(), ref idusua, ref sessao, "", "", "", ref strCripto, ref strErro);
+			}
+			catch (Exception ex)
+			{
+				strErro = ex.Message;
+			}
+			if (strErro != "")
+			{
+				MessageBox.Show(strErro, CapturaApp.MSGERRO);
 				return;
 			}
 			usuario.Senha = txtNova.Text;

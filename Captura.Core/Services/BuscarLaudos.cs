@@ -32,7 +32,7 @@ namespace Captura.Core.Services
             _idSistema = idSistema;
         }
 
-        internal static EnvioFrontEnd CriaServico()
+        public static EnvioFrontEnd CriaServico()
         {
             EnvioFrontEnd servico = new EnvioFrontEnd();
             string url = Configuracoes.PegaUrlWebService();

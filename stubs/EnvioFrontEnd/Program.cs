@@ -1,6 +1,7 @@
 // Stand-in do serviço SOAP do laboratório (EnvioFrontEnd): responde às chamadas SOAP 1.1 que o
 // Captura faz (Autenticacao, BuscaInfoDosLaudos, BuscaTextoLaudo, Browse, VerificarVersao) a partir
-// de uma pasta de dados: usuarios.txt, versao.txt, laudos.txt e CLIENTE/DOCUMENTO.txt ou .pdf.
+// de uma pasta de dados: usuarios.txt (a Autenticacao com novaSenhaUsuario troca ali a senha),
+// versao.txt, laudos.txt e CLIENTE/DOCUMENTO.txt ou .pdf.
 // Uso: mono EnvioFrontEnd.exe PORTA PASTA_DE_DADOS
 using System;
 using System.Collections.Generic;
@@ -88,6 +89,11 @@ namespace EnvioFrontEndStub
                             erro = "Usuário ou senha inválidos";
                         else
                         {
+                            if (p("novaSenhaUsuario") != "")
+                            {
+                                usuarios[idx] = p("chaveUsuario") + ";" + p("novaSenhaUsuario");
+                                File.WriteAllLines(Path.Combine(_dados, "usuarios.txt"), usuarios);
+                            }
                             sessao = ++_proximaSessao;
                             _sessoes[sessao] = p("chaveUsuario");
                             cripto = Guid.NewGuid().ToString("N");

@@ -4,6 +4,7 @@ using System.Linq;
 using System.Windows.Forms;
 using Captura.Core.DAO;
 using Captura.Core.Dominio;
+using Captura.Core.Services;
 using Microsoft.Win32;
 using Xunit;
 
@@ -79,6 +80,8 @@ namespace Captura.Tests
         {
             using (Ambiente amb = new Ambiente())
             {
+                string dados = DadosDoServico("2.00");
+                amb.IniciaServico(dados);
                 amb.Usuario("ana", "abc");
                 amb.Gif("imagens/logos/meu.gif");
                 new UsuCliDAO().Inserir(new UsuCli { Login = "ana", Cliente = "LAB01" });
@@ -101,6 +104,9 @@ namespace Captura.Tests
                             senha.txtConfirma.Text = "nova2";
                             senha.cmdOk.PerformClick();
                             senha.txtConfirma.Text = "nova1";
+                            File.WriteAllText(Path.Combine(dados, "usuarios.txt"), "ana;outra\n");
+                            senha.cmdOk.PerformClick();
+                            File.WriteAllText(Path.Combine(dados, "usuarios.txt"), "ana;abc\n");
                             senha.cmdOk.PerformClick();
                         }
                         else if (prop != null)
@@ -138,7 +144,9 @@ namespace Captura.Tests
                     CapturaApp.VisualizarDocumento(docs.LVDocs.SelectedItems);
                     d.Dispose();
                 });
-                Assert.Equal(new[] { "A senha atual não confere.", "A nova senha e a confirmação não conferem.", "Senha alterada.", "Personalização do laboratório LAB01 gravada." }, d.Mensagens);
+                Assert.Equal(new[] { "A senha atual não confere.", "A nova senha e a confirmação não conferem.", "Usuário ou senha inválidos", "Senha alterada.", "Personalização do laboratório LAB01 gravada." }, d.Mensagens);
+                new CommandHandler().Run(new BuscarLaudos(true, "ana", "nova1", DateTime.Today.AddDays(-1).ToString("yyyy-MM-dd HH:mm"), DateTime.Now.ToString("yyyy-MM-dd HH:mm"), "captura", "2.00", 5));
+                Assert.Equal("UM", amb.Valor("SELECT CONTEUDO FROM DOCS WHERE DOCUMENTO = '1'"));
                 Usuario ana = new UsuarioDAO().Obter("ana");
                 Assert.Equal("nova1 S S - E 1", string.Join(" ", ana.Senha, ana.ImpressaoAutomatica, ana.Logotipo, ana.Posicao_logo + "-", ana.Posicao_titulo, ana.Pasta_entrada));
                 UsuCli lab = new UsuCliDAO().Obter("ana", "LAB01");
