@@ -22,6 +22,7 @@ namespace Captura
 		public System.Windows.Forms.ColumnHeader colCliente;
 		public System.Windows.Forms.ColumnHeader colDocumento;
 		public System.Windows.Forms.ColumnHeader colData;
+		public System.Windows.Forms.ImageList ImageList1;
 
 		public frmDocs()
 		{
@@ -39,12 +40,20 @@ namespace Captura
 			this.colCliente = new System.Windows.Forms.ColumnHeader();
 			this.colDocumento = new System.Windows.Forms.ColumnHeader();
 			this.colData = new System.Windows.Forms.ColumnHeader();
+			this.ImageList1 = new System.Windows.Forms.ImageList();
 			this.SuspendLayout();
+			// 
+			// ImageList1: pasta (0) na árvore; na lista, o estado do documento (2 = lido)
+			// 
+			this.ImageList1.Images.Add(Captura.Properties.Resources.pasta);
+			this.ImageList1.Images.Add(Captura.Properties.Resources.documento);
+			this.ImageList1.Images.Add(Captura.Properties.Resources.lido);
 			// 
 			// TVPastas
 			// 
 			this.TVPastas.Dock = System.Windows.Forms.DockStyle.Left;
 			this.TVPastas.HideSelection = false;
+			this.TVPastas.ImageList = this.ImageList1;
 			this.TVPastas.Name = "TVPastas";
 			this.TVPastas.Size = new System.Drawing.Size(180, 400);
 			this.TVPastas.AfterSelect += new System.Windows.Forms.TreeViewEventHandler(this.TVPastas_AfterSelect);
@@ -80,6 +89,7 @@ namespace Captura
 			this.LVDocs.FullRowSelect = true;
 			this.LVDocs.HideSelection = false;
 			this.LVDocs.ListViewItemSorter = this.lvwColumnSorter;
+			this.LVDocs.StateImageList = this.ImageList1;
 			this.LVDocs.Name = "LVDocs";
 			this.LVDocs.View = System.Windows.Forms.View.Details;
 			this.LVDocs.ColumnClick += new System.Windows.Forms.ColumnClickEventHandler(this.LVDocs_ColumnClick);
@@ -116,6 +126,8 @@ namespace Captura
 			{
 				TreeNode nodo = TVPastas.Nodes.Add(p.Nomepasta);
 				nodo.Tag = p.Pasta.ToString();
+				nodo.ImageIndex = 0;
+				nodo.SelectedImageIndex = 0;
 				if (p.Pasta == pasta)
 					selecionado = nodo;
 			}

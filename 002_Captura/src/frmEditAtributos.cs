@@ -746,7 +746,7 @@ namespace Captura
                                 }
                                 else
                                 {
-                                    lstOpcoes.Items.Add("Númeração da Página");
+                                    lstOpcoes.Items.Add("Numeração da Página");
                                     RetOk = true;
                                 }
                             }
@@ -1037,7 +1037,7 @@ namespace Captura
                                 }
                                 else
                                 {
-                                    lstOpcoes.Items.Add("Númeração da Página");
+                                    lstOpcoes.Items.Add("Numeração da Página");
                                     RetOk = true;
                                 }
                             }

@@ -162,7 +162,7 @@ namespace Captura.Tests
         {
             using (Ambiente amb = new Ambiente())
             {
-                string[] depoisDeRetirar = null;
+                string[] depoisDeRetirar = null, semNumeracao = null;
                 Tela.Executa(() =>
                 {
                     frmEditAtributos tela = new frmEditAtributos();
@@ -176,6 +176,10 @@ namespace Captura.Tests
                     Assert.False(tela.cmdAdCabecalho.Enabled);
                     tela.cmdRemCabecalho.PerformClick();
                     depoisDeRetirar = tela.lstOpcoes.Items.Cast<string>().Concat(new[] { tela.lblEsqCab.Text, tela.lblDirCab.Text }).ToArray();
+                    tela.cmdRemCabecalho.PerformClick();
+                    semNumeracao = tela.lstOpcoes.Items.Cast<string>().ToArray();
+                    tela.lstOpcoes.SelectedItem = "Numeração da Página";
+                    tela.cmdAdCabecalho.PerformClick();
                     tela.lstOpcoes.SelectedItem = "Título";
                     tela.cmdAdCabecalho.PerformClick();
                     tela.lstOpcoes.SelectedItem = "Data de Impressão";
@@ -185,6 +189,7 @@ namespace Captura.Tests
                     tela.cmdOk.PerformClick();
                 });
                 Assert.Equal(new[] { "Título", "Data de Impressão", "Branco", "Página 1 de N", "" }, depoisDeRetirar);
+                Assert.Equal(new[] { "Título", "Data de Impressão", "Branco", "Numeração da Página" }, semNumeracao);
                 Assert.Equal("Título", CapturaApp.PegaConfiguracoes("Configuracao\\Cabecalho", "Esquerda"));
                 Assert.Equal("Página 1 de N", CapturaApp.PegaConfiguracoes("Configuracao\\Cabecalho", "Direita"));
                 Assert.Equal("", CapturaApp.PegaConfiguracoes("Configuracao\\Rodape", "Esquerda"));
