@@ -23,6 +23,12 @@ namespace Captura.Tests
         public readonly string Pasta;
         private Process _servico;
 
+        /// <summary>A thread de janelas dos testes é a primeira a usar o Windows Forms: no Mono, os timers dela param quando outra thread criou controles antes.</summary>
+        static Ambiente()
+        {
+            Tela.Executa(() => { });
+        }
+
         public Ambiente()
         {
             Control.CheckForIllegalCrossThreadCalls = false;
