@@ -73,18 +73,18 @@ public class AcaoDoc {
                     _cliente = item.SubItems["CLIENTE"].Text; 
                     _documento = item.SubItems["DOCUMENTO"].Text;
                     if (item.Tag.ToString().Substring(0, 2) == "RP") {
-                        docfile = CapturaApp.AppImagens + "RP\\" + _cliente + "\\" + _documento + ".pdf";
+                        docfile = CapturaApp.AppImagens + "RP\\" + _cliente + "\\" + _documento.Trim() + ".pdf";
                         docCommand = new Captura.Core.Services.ObterDocumento(CapturaApp.UsuarioAtivo.Login, _cliente, _documento);
                         _core.Run(docCommand);
                         doc = docCommand.doc;
+
+                        if (doc == null) { continue; }
 
                         //Muda estado no banco para lido;
                         Captura.Core.Services.AtualizaSituacaoDoc AtualizaReserv = new Captura.Core.Services.AtualizaSituacaoDoc(doc, "L");
                         _core.Run(AtualizaReserv);
                         //Muda estado visual da lista para lido;
                         item.StateImageIndex = 2;
-
-                        if (doc == null) { return; }
 
                         if (doc.MostraCabRodape == "S") {
                             docfile = IncluiCabRodapePDF(docfile, _cliente);
@@ -104,14 +104,15 @@ public class AcaoDoc {
                 DestDoc.Close();
                 ExibeImprimePdf(mergedfilepath, _imprimir);
             }
-            else {
-            //Monta relatórios que não seja Merge
+            {
+            //Monta os relatórios que não entraram no Merge
                 Random generator = new Random();
                 int var_randN_w = generator.Next();
 
                 foreach (ListViewItem item in objLvw) {
                     _cliente = item.SubItems["CLIENTE"].Text; 
                     _documento = item.SubItems["DOCUMENTO"].Text;
+                    if (REs > 1 && _imprimir == true && item.Tag.ToString().Substring(0, 2) == "RP") { continue; }
 
                     if (item.Tag.ToString().Substring(0, 2) == "RP") {
                         docfile = CapturaApp.AppImagens + "RP\\" + _cliente + "\\" + _documento.Trim() + ".pdf";
@@ -120,13 +121,12 @@ public class AcaoDoc {
                         docCommand = new Captura.Core.Services.ObterDocumento(CapturaApp.UsuarioAtivo.Login, _cliente, _documento);
                         _core.Run(docCommand);
                         doc = docCommand.doc;
+                        if (doc == null) {continue;}
                         //Muda estado no banco para lido;
                         Captura.Core.Services.AtualizaSituacaoDoc AtualizaReserv = new Captura.Core.Services.AtualizaSituacaoDoc(doc, "L");
                         _core.Run(AtualizaReserv);
                         //Muda estado visual da lista para lido;
                         item.StateImageIndex = 2;
-
-                        if (doc == null) {return;}
 
                         if (doc.MostraCabRodape == "S") {
                             docfile = IncluiCabRodapePDF(docfile, _cliente);
@@ -164,7 +164,7 @@ public class AcaoDoc {
                         _core.Run(docCommand);
                         doc = docCommand.doc;
 
-                        if (doc == null) { return; }
+                        if (doc == null) { continue; }
 
                         _mostracabrodape = "S";
                         _formatacao = docCommand.doc.Formatacao;
@@ -172,6 +172,7 @@ public class AcaoDoc {
                         _datadoc = docCommand.doc.Data_inclusao;
                         if (string.IsNullOrEmpty(_mostracabrodape)) {_mostracabrodape = "S";}
 
+                        var_randN_w = generator.Next();
                         docfile = CapturaApp.AppPath + CapturaApp.UsuarioAtivo.Login + var_randN_w  + ".html";
                         if (_headerfile) {
                             File.Delete(docfile);
@@ -197,8 +198,10 @@ public class AcaoDoc {
                             _imagemfundo = _fundopath + usuCli.Nome_Fundo;
 
                         //Trata o Rodapé
-                        if (string.IsNullOrEmpty(usuCli.Nome_Rodape))
+                        if (string.IsNullOrEmpty(usuCli.Nome_Rodape)) {
                             _imagemrodape = _rodapepath + doc.Cliente +"-rodape.gif";
+                            _posicao_rodape = null;
+                        }
                         else {
                             _imagemrodape = _rodapepath + usuCli.Nome_Rodape;
                             _posicao_rodape = usuCli.Pos_Rodape;
@@ -247,10 +250,11 @@ public class AcaoDoc {
                         if (docfile == null) {
                             MessageBox.Show ("Não foi possivel montar o resultado, caminho invalido.","Atenção");
                         }
-                        StreamWriter sw = new StreamWriter(docfile, true, Encoding.GetEncoding(28591));
-                        sw.Write(docText);
+                        using (StreamWriter sw = new StreamWriter(docfile, true, Encoding.GetEncoding(28591))) {
+                            sw.Write(docText);
 
-                        sw.Close();
+                            sw.Close();
+                        }
                     
                         if (_imprimir == false) {
                             ExibeDocumento(docfile, _titulo);
@@ -341,10 +345,10 @@ public class AcaoDoc {
                 _core.Run(_objCliente);
                 if (_objCliente.Clientes.SisLab.ToUpper().Trim() == "ESMVISUAL") {
                     if (texto.ToLower().IndexOf("imagens/logos/" + usucli.Cliente.ToLower() + ".gif") != -1 ){
-                        texto = texto.Replace("imagens/logos/" + usucli.Cliente.ToLower() +".gif" ,"imagens/logos/" + usucli.Nome_Logo);
+                        texto = Strings.Replace(texto, "imagens/logos/" + usucli.Cliente.ToLower() +".gif" ,"imagens/logos/" + usucli.Nome_Logo, 1, -1, CompareMethod.Text);
                     }
                     if (texto.ToLower().IndexOf("imagens/logos/" + usucli.Cliente.ToLower() + ".jpg") != -1 ){
-                        texto = texto.Replace("imagens/logos/" + usucli.Cliente.ToLower() +".jpg" ,"imagens/logos/" + usucli.Nome_Logo);
+                        texto = Strings.Replace(texto, "imagens/logos/" + usucli.Cliente.ToLower() +".jpg" ,"imagens/logos/" + usucli.Nome_Logo, 1, -1, CompareMethod.Text);
                     }
                 }
                 return texto;
@@ -620,13 +624,14 @@ public class AcaoDoc {
             printer.CloseDocument();
             printer.Dispose();
         }
-        catch {
+        catch (Exception ex) {
             bw.CancelAsync();
-            waitForm.Close();
+            e.Result = ex.Message;
         }
     }
     private void bw_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e) {
         waitForm.Close();
+        if (e.Result != null) { MessageBox.Show(e.Result.ToString(), "Erro"); }
     }
 
     public void PrintPDFGnostice(string filename) {

@@ -63,7 +63,11 @@ namespace Captura
 
                 System.Threading.Thread.Sleep(500);
                 frmSplash.SetStatus("Carregando arquivos...");
-                InicializaDB();
+                if (!InicializaDB())
+                {
+                    frmSplash.CloseForm();
+                    return;
+                }
                 frmSplash.SetStatus("Carregando componentes...");
                 System.Threading.Thread.Sleep(500);
 
@@ -138,14 +142,14 @@ namespace Captura
             }
         }
 
-        public static void InicializaDB()
+        public static bool InicializaDB()
         {
             //Inicializar o banco, se a cópia de segurança(.bkp) foi carregada, se o banco não foi criado automaticamente, etc.
             String backup, banco;
             backup = banco = "";
 
             if (Configuracoes.PegaTipoDB() != "ACCESS")
-                return;
+                return true;
 
             //Verificar restauração
             PegaPathRecuperarDB(ref backup, ref banco);
@@ -174,16 +178,17 @@ namespace Captura
                         else
                         {
                             MessageBox.Show("A aplicação não pode ser iniciada!", "Inicialização do Sistema");
-                            return;
+                            return false;
                         }
                     }
                 }
                 else
                 {
                     MessageBox.Show("A aplicação não pode ser iniciada!", "Inicializando Banco");
-                    return;
+                    return false;
                 }
             }
+            return true;
         }
 
         public static void ExcluiTemp()
@@ -571,7 +576,7 @@ namespace Captura
         internal static bool VerificaAdobe()
         {
             string chave = @"SOFTWARE\Adobe\Acrobat Reader";
-            RegistryKey key = Registry.LocalMachine.OpenSubKey(chave, true);
+            RegistryKey key = Registry.LocalMachine.OpenSubKey(chave);
             if (key != null)
             {
                 return true;

@@ -60,7 +60,7 @@ public class FormsCollectionClass : System.Collections.IEnumerable {
 	public Form Get(string name)
 	{
 		foreach (Form frm in Collection) {
-			if (frm.Name == name.ToUpper()){
+			if (frm.Name.ToUpper() == name.ToUpper()){
 				return frm;
 			}
 		}

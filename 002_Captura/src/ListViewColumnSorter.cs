@@ -32,8 +32,8 @@ namespace Captura
 		public enum ColumnDataType : int
 		{
 			/// <summary>
-			/// Integer columns are compared on the text before the first space only, so values are
-			/// expected to look like "12 something".
+			/// Integer columns are compared on the text before the first space, as in "12 something",
+			/// or on the whole text when there is none, as in "7".
 			/// </summary>
 			LCInteger,
 			LCDate,
@@ -98,24 +98,22 @@ namespace Captura
 			{
 				string int1, int2;
 
-				// IndexOf must be greater than zero: a value with no space, or one starting with a
-				// space, yields an empty string instead of a number.
+				// The number is the text before the first space, or the whole text when it has no
+				// space after its first character.
 				if(listviewX.SubItems[ColumnToSort].Text.IndexOf(' ') > 0)
 					int1 = listviewX.SubItems[ColumnToSort].Text.Substring(0,listviewX.SubItems[ColumnToSort].Text.IndexOf(' '));
 				else
-					int1 = "";
+					int1 = listviewX.SubItems[ColumnToSort].Text;
 
 				if(listviewY.SubItems[ColumnToSort].Text.IndexOf(' ') > 0)
 					int2 = listviewY.SubItems[ColumnToSort].Text.Substring(0,listviewY.SubItems[ColumnToSort].Text.IndexOf(' '));
 				else
-					int2 = "";
+					int2 = listviewY.SubItems[ColumnToSort].Text;
 
 				// Calculate correct return value based on object comparison
 				if (OrderOfSort == SortOrder.Ascending)
 				{
-					// Convert.ToInt32 turns an empty string into a FormatException, so a cell
-					// without "number space" throws during the sort. A cell holding "7" alone
-					// fails the same way.
+					// Convert.ToInt32 turns an empty cell into a FormatException.
 					if (Convert.ToInt32(int1) > Convert.ToInt32(int2) ) return 1;
 					else if (Convert.ToInt32(int1) < Convert.ToInt32(int2) ) return -1;
 					else return 0;

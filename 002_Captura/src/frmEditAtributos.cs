@@ -855,6 +855,7 @@ namespace Captura
 						{
 							lblEsqCab.Text = "Página 1 de N";
 						}
+						cmdAdCabecalho.Enabled = false;
 					}
 
 					// SelectedIndex still refers to the chosen item, because the list has not
@@ -943,6 +944,7 @@ namespace Captura
 						{
 							lblEsqRod.Text = "Página 1 de N";
 						}
+						cmdAdRodape.Enabled = false;
 					}
 
 					lstOpcoes.Items.RemoveAt(lstOpcoes.SelectedIndex);

@@ -61,7 +61,9 @@ namespace Captura.Tests
                 Assert.Equal("Carregando arquivos...", status);
                 Assert.Equal("O arquivo de banco de dados não foi encontrado. Deseja localizá-lo?", d.Mensagens[0]);
                 Assert.Equal("A aplicação não pode ser iniciada!", d.Mensagens[1]);
-                Assert.Equal("N", CapturaApp.PegaVerificaBase());
+                Assert.Equal(2, d.Mensagens.Count);
+                Assert.Equal("S", CapturaApp.PegaVerificaBase());
+                Assert.Empty(Application.OpenForms.OfType<frmSplash>());
                 Assert.False(File.Exists(amb.Pasta + "SLCaptura.mdb"));
             }
         }
@@ -247,15 +249,22 @@ namespace Captura.Tests
         [Fact]
         public void FormsCollectionAchaAJanelaPeloLoginEmMaiusculas()
         {
-            FormsCollectionClass forms = new FormsCollectionClass();
-            Form ana = new Form { Name = "ANA" };
-            forms.Add(ana);
-            forms.Add(new Form { Name = "ANA" });
-            Assert.Same(ana, forms.Get("ana"));
-            Assert.True(forms.FindItem("Ana"));
-            Assert.Null(forms.Get("rui"));
-            forms.Remove(ana);
-            Assert.False(forms.FindItem("ana"));
+            // as janelas nascem na thread de janelas, como no programa (veja Ambiente)
+            Tela.Executa(() =>
+            {
+                FormsCollectionClass forms = new FormsCollectionClass();
+                Form ana = new Form { Name = "ANA" };
+                forms.Add(ana);
+                forms.Add(new Form { Name = "ANA" });
+                Assert.Same(ana, forms.Get("ana"));
+                Assert.True(forms.FindItem("Ana"));
+                Assert.Null(forms.Get("rui"));
+                Form misto = new Form { Name = "Rui" };
+                forms.Add(misto);
+                Assert.Same(misto, forms.Get("Rui"));
+                forms.Remove(ana);
+                Assert.False(forms.FindItem("ana"));
+            });
         }
 
         [Fact]
@@ -272,6 +281,7 @@ namespace Captura.Tests
             Assert.Equal(1, sorter.Compare(a, b));
             sorter.Order = SortOrder.Descending;
             Assert.Equal(-1, sorter.Compare(a, b));
+            Assert.Equal(-1, sorter.Compare(new ListViewItem(new[] { "", "12" }), new ListViewItem(new[] { "", "7" })));
             sorter.SortColumn = 2;
             sorter.SortDataType = ListViewColumnSorter.ColumnDataType.LCDate;
             Assert.Equal(-Math.Sign(Convert.ToDateTime("02/01/2026").CompareTo(Convert.ToDateTime("01/02/2026"))), Math.Sign(sorter.Compare(a, b)));

@@ -40,19 +40,22 @@ namespace Captura.Tests
                 amb.Gif("imagens/rodape/LAB01-rodape.gif", 80);
                 new UsuCliDAO().Inserir(new UsuCli { Login = "ana", Cliente = "LAB01", Pos_Logo = "D" });
                 amb.Documento("ana", "LAB01", "1", "RE", "<p>pág. 1</p><br style='page-break-before:always;'><p>pág. 2</p>");
-                string caption = null;
-                int estado = -1;
+                amb.Documento("ana", "LAB01", "2", "TX", "COLESTEROL");
+                string[] captions = null;
+                int[] estados = null;
                 CapturaTestes.ComPrincipal(amb, "ana", (principal, docs) =>
                 {
-                    Seleciona(docs, "1");
+                    Seleciona(docs, "1", "2");
                     CapturaApp.VisualizarDocumento(docs.LVDocs.SelectedItems);
-                    caption = Application.OpenForms.OfType<frmHtmlViewer>().Single().Text;
-                    estado = docs.LVDocs.Items[0].StateImageIndex;
+                    captions = Application.OpenForms.OfType<frmHtmlViewer>().Select(f => f.Text).OrderBy(t => t).ToArray();
+                    estados = docs.LVDocs.Items.Cast<ListViewItem>().Select(i => i.StateImageIndex).ToArray();
                 });
-                Assert.Equal("Laudo 1", caption);
-                Assert.Equal(2, estado);
-                Assert.Equal("L", amb.Valor("SELECT SITUACAO FROM DOCS"));
-                string html = File.ReadAllText(Directory.GetFiles(amb.Pasta, "ana*.html").Single(), Encoding.GetEncoding(28591));
+                Assert.Equal(new[] { "Laudo 1", "Laudo 2" }, captions);
+                Assert.Equal(new[] { 2, 2 }, estados);
+                Assert.Equal("L", amb.Valor("SELECT GROUP_CONCAT(DISTINCT SITUACAO) FROM DOCS"));
+                string[] arquivos = Directory.GetFiles(amb.Pasta, "ana*.html").Select(a => File.ReadAllText(a, Encoding.GetEncoding(28591))).ToArray();
+                Assert.Single(arquivos, a => a.Contains("COLESTEROL") && !a.Contains("pág. 1"));
+                string html = arquivos.Single(a => a.Contains("pág. 1"));
                 string logo = "<td align='right'><img src='" + amb.Pasta + "imagens\\logos\\LAB01.gif'></td>";
                 string titulo = "<td valign='bottom' align='left'><font color=#008000 size='2' face='arial'><b>Laudo 1</b>";
                 string rodape = "<div align='left'><img src='" + amb.Pasta + "imagens\\rodape\\LAB01-rodape.gif'>";
@@ -72,7 +75,7 @@ namespace Captura.Tests
                 amb.Gif("imagens/logos/LAB01.gif");
                 amb.Gif("imagens/rodape/LAB01-rodape.gif", 80);
                 amb.Documento("ana", "LAB01", "1", "RP", "");
-                amb.Documento("ana", "LAB01", "2", "RP", "", mostra: "N");
+                amb.Documento("ana", "LAB01", "2 ", "RP", "", mostra: "N");
                 Ambiente.Pdf(amb.Pasta + "RP/LAB01/1.pdf");
                 Ambiente.Pdf(amb.Pasta + "RP/LAB01/2.pdf", 2);
                 amb.Documento("ana", "LAB01", "3", "TX", "COLESTEROL");
@@ -84,12 +87,10 @@ namespace Captura.Tests
                     d = new Dialogos(f => { if (!(f is frmWait)) f.DialogResult = DialogResult.OK; });
                     docs.LVDocs.SelectedItems.Clear();
                     CapturaApp.ImprimirDocumento();
-                    Seleciona(docs, "2");
+                    Seleciona(docs, "2 ");
                     CapturaApp.ImprimirDocumento();
                     depoisDeUm = Directory.GetFiles(Spool()).Except(antes).ToArray();
-                    Seleciona(docs, "1", "2");
-                    CapturaApp.ImprimirDocumento();
-                    Seleciona(docs, "3");
+                    Seleciona(docs, "1", "2 ", "3");
                     CapturaApp.ImprimirDocumento();
                     d.Dispose();
                 });
