@@ -122,7 +122,7 @@ private string _posicao_rodape;
                         {
                             caminhodocumento = IncluiCabRodapePDF(caminhodocumento, cliente);
                         }
-                            ImprimePdf(caminhodocumento);                        
+                            if (!ImprimePdf(caminhodocumento)) continue;
                     }
                     else
                     {
@@ -200,6 +200,7 @@ private string _posicao_rodape;
                         if (string.IsNullOrEmpty(usucli.Nome_Rodape))
                         {
                             _imagemrodape = _rodapepath + doc.Cliente + "-rodape.gif";
+                            _posicao_rodape = null;
                         }
                         else
                         {
@@ -271,10 +272,12 @@ private string _posicao_rodape;
                         }
 
                         textodoc = InsereQuebraNoFim(textodoc);
-                        StreamWriter sw =
-                         new StreamWriter(caminhodocumento, true, System.Text.Encoding.GetEncoding(28591));
-                        sw.Write(textodoc);
-                        sw.Close();
+                        using (StreamWriter sw =
+                         new StreamWriter(caminhodocumento, true, System.Text.Encoding.GetEncoding(28591)))
+                        {
+                            sw.Write(textodoc);
+                            sw.Close();
+                        }
 
 
                         ImprimeHtml(caminhodocumento);
@@ -357,11 +360,11 @@ private string _posicao_rodape;
             {
                 if (texto.ToLower().IndexOf("imagens/logos/" + usucli.Cliente.ToLower() + ".gif") != -1)
                 {
-                    texto = texto.Replace("imagens/logos/" + usucli.Cliente.ToLower() + ".gif", "imagens/logos/" + usucli.Nome_Logo);
+                    texto = Microsoft.VisualBasic.Strings.Replace(texto, "imagens/logos/" + usucli.Cliente.ToLower() + ".gif", "imagens/logos/" + usucli.Nome_Logo, 1, -1, Microsoft.VisualBasic.CompareMethod.Text);
                 }
                 if (texto.ToLower().IndexOf("imagens/logos/" + usucli.Cliente.ToLower() + ".jpg") != -1)
                 {
-                    texto = texto.Replace("imagens/logos/" + usucli.Cliente.ToLower() + ".jpg", "imagens/logos/" + usucli.Nome_Logo);
+                    texto = Microsoft.VisualBasic.Strings.Replace(texto, "imagens/logos/" + usucli.Cliente.ToLower() + ".jpg", "imagens/logos/" + usucli.Nome_Logo, 1, -1, Microsoft.VisualBasic.CompareMethod.Text);
                 }
             }
             return texto;
@@ -627,7 +630,7 @@ private string _posicao_rodape;
         }
 
 
-        private void ImprimePdf(string _docfile)
+        private bool ImprimePdf(string _docfile)
         {
             PrinterSettings settings = new PrinterSettings();
             PDFPrinter lPDFPrinter1 = new PDFPrinter(GNosticeLicensekey);
@@ -663,10 +666,12 @@ private string _posicao_rodape;
                 //Close the opened document
 
                 lPDFPrinter1.CloseDocument(true);
+                return true;
             }
             catch (Exception ex)
             {
                 GravaLog("Erro:" + ex.Message);
+                return false;
             }
 
         }

@@ -122,6 +122,7 @@ namespace AutoCaptura
                 if (usuOut.ListaObtida.Count == 0)
                 {
                     MessageBox.Show("Não existe nenhum Usuario cadastrado!", "AutoCaptura - Recebimento Automático");
+                    Shutdown();
                     return;
                 }
 

@@ -36,6 +36,7 @@ namespace Captura.Tests
                 amb.Documento("maria", "LAB01", "1", "RE", "<p>Glicemia</p>");
                 amb.Documento("maria", "LAB01", "2", "RP", "", mostra: "N");
                 Ambiente.Pdf(amb.Pasta + "RP/LAB01/2.pdf");
+                amb.Documento("maria", "LAB01", "3", "RP", "", mostra: "N");
                 string spool = Gnostice.PDFOne.PDFPrinter.PDFPrinter.PastaSpool(Captura.Core.Configuracoes.GetDefaultPrinterName());
                 Directory.CreateDirectory(spool);
                 string[] antes = Directory.GetFiles(spool);
@@ -49,6 +50,7 @@ namespace Captura.Tests
                 string impresso = Directory.GetFiles(spool).Except(antes).Single();
                 Assert.Equal(File.ReadAllBytes(amb.Pasta + "RP/LAB01/2.pdf"), File.ReadAllBytes(impresso));
                 Assert.Equal("2", amb.Valor("SELECT COUNT(*) FROM DOCS WHERE SITUACAO = 'L'"));
+                Assert.Equal("N", amb.Valor("SELECT SITUACAO FROM DOCS WHERE DOCUMENTO = '3'"));
                 Assert.Contains("Sending HTML file", amb.Log("LogPrinter.txt"));
             }
         }
