@@ -29,10 +29,10 @@ namespace AutoCaptura
         {
             set { objDocs = value; }
         }       
-        private WebBrowser _webbrowser1;
+        private WebBrowser _webbrowser;
         public WebBrowser Webbrowser
         {
-            set { _webbrowser1 = value; }
+            set { _webbrowser = value; }
         }
         public string Titulo;
         public string DataInclusao;
@@ -100,8 +100,8 @@ private string _posicao_rodape;
 
                 System.Windows.Forms.Cursor.Current = System.Windows.Forms.Cursors.WaitCursor;
 
-                Random Dom = new Random();
-                int Dominic = Dom.Next();
+                Random generator = new Random();
+                int numeroAleatorio = generator.Next();
 
 
                 foreach (Docs doc in objDocs)
@@ -166,7 +166,7 @@ private string _posicao_rodape;
                             _mostracabrodape = "S";
                         }
 
-                        caminhodocumento = _apppath + _usuarioAtivo.Login + Dominic + ".html";
+                        caminhodocumento = _apppath + _usuarioAtivo.Login + numeroAleatorio + ".html";
 
                         if (doc.Servico != "RE")
                         {
@@ -300,22 +300,22 @@ private string _posicao_rodape;
 
         private string IncluiCabRodapePDF(string fileToinclude, string cliente)
         {
-            string textoafile = "";
-            string documentoafile;
-            string _filelogo = "";
-            string _filerodape = "";            
+            string pageSelection = "";
+            string filePdf;
+            string fileLogopath = "";
+            string fileRodapepath = "";            
 
-                _filelogo = _logopathRP + cliente + ".gif";
-                _filerodape = _rodapepathRP + cliente + "-rodape.gif";                       
+                fileLogopath = _logopathRP + cliente + ".gif";
+                fileRodapepath = _rodapepathRP + cliente + "-rodape.gif";                       
 
-            Random Dom = new Random();
-            int Dominic = Dom.Next();            
-            documentoafile = _apppath + _usuarioAtivo.Login +  Dominic + ".pdf";
+            Random generator = new Random();
+            int numeroAleatorio = generator.Next();            
+            filePdf = _apppath + _usuarioAtivo.Login +  numeroAleatorio + ".pdf";
 
 
-            if (File.Exists(documentoafile))
+            if (File.Exists(filePdf))
             {
-                File.Delete(documentoafile);
+                File.Delete(filePdf);
             }
             try
             {
@@ -327,33 +327,32 @@ private string _posicao_rodape;
                 lconverter.OpenAfterCreate = false;
 
                 lconverter.Load(fileToinclude);
-                textoafile = "1-" + lconverter.GetPageCount().ToString();
-                if(File.Exists(_filelogo))
+                pageSelection = "1-" + lconverter.GetPageCount().ToString();
+                if(File.Exists(fileLogopath))
                 {                    
-                        lconverter.AddHeaderImage(_filelogo, PDFHAlignment.orpdfhaCenter,
-                           PDFVAlignment.orpdfvaCenter, textoafile);
+                        lconverter.AddHeaderImage(fileLogopath, PDFHAlignment.orpdfhaCenter,
+                           PDFVAlignment.orpdfvaCenter, pageSelection);
                 }
-                if (File.Exists(_filerodape))
+                if (File.Exists(fileRodapepath))
                 {
-                    lconverter.AddFooterImage(_filerodape, PDFHAlignment.orpdfhaCenter,
-                       PDFVAlignment.orpdfvaCenter, textoafile);
+                    lconverter.AddFooterImage(fileRodapepath, PDFHAlignment.orpdfhaCenter,
+                       PDFVAlignment.orpdfvaCenter, pageSelection);
                 }
-                lconverter.Save(documentoafile);
+                lconverter.Save(filePdf);
 
                 lconverter.Close();
             }
             catch (Exception)
             {
-                documentoafile = fileToinclude;
+                filePdf = fileToinclude;
             }
-            return documentoafile;
+            return filePdf;
         }
 
         private string TrocaImgEsmVisual(string texto, UsuCli usucli)
         {
             CommandHandler handler = new CommandHandler();
 
-            Clientes cliente = new Clientes();
             ObterCliente outCliente = new ObterCliente(usucli.Cliente);
             handler.Run(outCliente);
             if (outCliente.Clientes.SisLab.ToUpper().Trim() == "ESMVISUAL")
@@ -375,7 +374,7 @@ private string _posicao_rodape;
             string ret = "";
             StringBuilder sb = new StringBuilder();
 
-            //Guarda os dados citulo e data para inserir na quebra de página
+            //Guarda os dados título e data para inserir na quebra de página
             Titulo = doc.Titulo;
             DataInclusao = doc.Data_inclusao.ToString(new CultureInfo("pt-BR"));
 
@@ -411,7 +410,7 @@ private string _posicao_rodape;
             string ret = "";
             StringBuilder sb = new StringBuilder();
 
-            //Guarda os dados citulo e data para inserir na quebra de página
+            //Guarda os dados título e data para inserir na quebra de página
             Titulo = doc.Titulo;
             DataInclusao = doc.Data_inclusao.ToString(new CultureInfo("pt-BR"));
 
@@ -514,7 +513,6 @@ private string _posicao_rodape;
         public string InsereQuebra(string PosLogo, string sPosicaoTit, string MostraLogo, string Formatacao, string Logo, string Rodape, string StrTexto)
         {
             int iPos;
-            string PaginaAtual;
             string Quebra;
             string Quebra2;
             iPos = Microsoft.VisualBasic.Strings.InStr(StrTexto, "<br style='page-break-before:always;'>", Microsoft.VisualBasic.CompareMethod.Text);
@@ -523,79 +521,77 @@ private string _posicao_rodape;
 
             if (iPos == 0)
             {
-                iPos = Microsoft.VisualBasic.Strings.InStr(StrTexto.ToString(), "<br style=\"page-break-before:always;\">", Microsoft.VisualBasic.CompareMethod.Text);
+                iPos = Microsoft.VisualBasic.Strings.InStr(StrTexto, "<br style=\"page-break-before:always;\">", Microsoft.VisualBasic.CompareMethod.Text);
                 Quebra = "<div style='page-break-before:always;'>&nbsp;</div>";
                 Quebra2 = "<br style=\"page-break-before:always;\">";
             }
             if (iPos != 0)
             {
-                System.Windows.Forms.Label label1 = new System.Windows.Forms.Label();
-                label1.Text = StrTexto.Substring(0, iPos - 1);
+                System.Windows.Forms.Label LabelTexto = new System.Windows.Forms.Label();
+                LabelTexto.Text = StrTexto.Substring(0, iPos - 1);
                 while (iPos != 0)
                 {
-                    System.Windows.Forms.Label label2 = new System.Windows.Forms.Label();
-                    System.Windows.Forms.Label label3 = new System.Windows.Forms.Label();
                     int antigo;
                     string conteudo;
-                    System.Windows.Forms.Label label4 = new System.Windows.Forms.Label();
-                    System.Windows.Forms.Label label5 = new System.Windows.Forms.Label();
+                    System.Windows.Forms.Label Lblfooter = new System.Windows.Forms.Label();
+                    System.Windows.Forms.Label Lblheader = new System.Windows.Forms.Label();
                     if (MostraLogo != "N")
                     {
                         if (System.IO.File.Exists(Rodape))
                         {
                             if (_posicao_rodape == "C")
                             {
-                                label4.Text = "<div align='center'>";
+                                Lblfooter.Text = "<div align='center'>";
                             }
                             else if (_posicao_rodape == "D")
                             {
-                                label4.Text = "<div align='right'>";
+                                Lblfooter.Text = "<div align='right'>";
                             }
                             else
                             {
-                                label4.Text = "<div align='left'>";
+                                Lblfooter.Text = "<div align='left'>";
                             }
-                            label4.Text = label4.Text + "<img src='" + Rodape + "'></div>";
-                            label1.Text = label1.Text + label4.Text;
+                            Lblfooter.Text = Lblfooter.Text + "<img src='" + Rodape + "'></div>";
+                            LabelTexto.Text = LabelTexto.Text + Lblfooter.Text;
                         }
-                        label1.Text = label1.Text + Quebra;
-                        label5.Text = label5.Text + "<table width='100%'>";
-                        label5.Text = label5.Text + "<tr>";
+                        LabelTexto.Text = LabelTexto.Text + Quebra;
+                        Lblheader.Text = Lblheader.Text + "<table width='100%'>";
+                        Lblheader.Text = Lblheader.Text + "<tr>";
                         if (PosLogo == "E")
                         {
-                            label5.Text = label5.Text + "<td><img src='" + Logo + "'></td>";
+                            Lblheader.Text = Lblheader.Text + "<td><img src='" + Logo + "'></td>";
                             if (sPosicaoTit == "D")
                             {
-                                label5.Text = label5.Text + "<td><font color=#008000 size='2' face='arial'><b>" + this.Titulo + "</b></font><br>";
-                                label5.Text = label5.Text + "<font face='arial' size='2'><b>Data do Envio: </b>" + this.DataInclusao + "</font></td>";
+                                Lblheader.Text = Lblheader.Text + "<td><font color=#008000 size='2' face='arial'><b>" + this.Titulo + "</b></font><br>";
+                                Lblheader.Text = Lblheader.Text + "<font face='arial' size='2'><b>Data do Envio: </b>" + this.DataInclusao + "</font></td>";
                             }
                         }
                         else if (PosLogo == "D")
                         {
                             if (sPosicaoTit == "E")
                             {
-                                label5.Text = label5.Text + "<td valign='bottom' align='left'><font color=#008000 size='2' face='arial'><b>" + this.Titulo + "</b></font><br>";
-                                label5.Text = label5.Text + "<font face='arial' size='2'><b>Data do Envio: </b>" + this.DataInclusao + "</font></td>";
+                                Lblheader.Text = Lblheader.Text + "<td valign='bottom' align='left'><font color=#008000 size='2' face='arial'><b>" + this.Titulo + "</b></font><br>";
+                                Lblheader.Text = Lblheader.Text + "<font face='arial' size='2'><b>Data do Envio: </b>" + this.DataInclusao + "</font></td>";
                             }
                             else
                             {
-                                label5.Text = label5.Text + "<td></td>";
+                                Lblheader.Text = Lblheader.Text + "<td></td>";
                             }
-                            label5.Text = label5.Text + "<td align='right'><img src='" + Logo + "'></td>";
+                            Lblheader.Text = Lblheader.Text + "<td align='right'><img src='" + Logo + "'></td>";
                         }
                         else if (PosLogo == "C")
                         {
-                            label5.Text = label5.Text + "<td><p align='center'><img src='" + Logo + "'></td>";
-                            label5.Text = label5.Text + "</tr>";
+                            Lblheader.Text = Lblheader.Text + "<td><p align='center'><img src='" + Logo + "'></td>";
+                            Lblheader.Text = Lblheader.Text + "</tr>";
                         }
-                        label5.Text = label5.Text + "</tr>";
-                        label5.Text = label5.Text + "</table>";
+                        Lblheader.Text = Lblheader.Text + "</tr>";
+                        Lblheader.Text = Lblheader.Text + "</table>";
                         if (sPosicaoTit == "B")
                         {
-                            label5.Text = label5.Text + "<font color=#008000 face='arial' size='2'><b>" + this.Titulo + "</b></font><br>";
-                            label5.Text = label5.Text + "<font face='arial' size='2'><b>Data do Envio: </b>" + this.DataInclusao + "</font>";
+                            Lblheader.Text = Lblheader.Text + "<font color=#008000 face='arial' size='2'><b>" + this.Titulo + "</b></font><br>";
+                            Lblheader.Text = Lblheader.Text + "<font face='arial' size='2'><b>Data do Envio: </b>" + this.DataInclusao + "</font>";
                         }
-                        label1.Text = label1.Text + label5.Text;
+                        LabelTexto.Text = LabelTexto.Text + Lblheader.Text;
                     }
                     antigo = iPos;
                     iPos = Microsoft.VisualBasic.Strings.InStr(antigo + 39, StrTexto, Quebra2, Microsoft.VisualBasic.CompareMethod.Text);
@@ -609,14 +605,14 @@ private string _posicao_rodape;
                     }
                     if (MostraLogo == "N")
                     {
-                        label1.Text = label1.Text + Quebra + conteudo;
+                        LabelTexto.Text = LabelTexto.Text + Quebra + conteudo;
                     }
                     else
                     {
-                        label1.Text = label1.Text + conteudo;
+                        LabelTexto.Text = LabelTexto.Text + conteudo;
                     }
                 }
-                StrTexto = label1.Text;
+                StrTexto = LabelTexto.Text;
             }
             return StrTexto;
         }
@@ -626,7 +622,7 @@ private string _posicao_rodape;
         {
             GravaLog("Sending HTML file - " + docfilehtml + " to printer [] ... ");
 
-            _webbrowser1.Navigate(docfilehtml);
+            _webbrowser.Navigate(docfilehtml);
         }
 
 
@@ -700,12 +696,12 @@ private string _posicao_rodape;
         private void GravaLog(string msg)
         {
             string arquivo;
-            arquivo = @_apppath + "LogPrinter.txt";
+            arquivo = _apppath + "LogPrinter.txt";
 
             try
             {
 
-                FileInfo LogNovo = new FileInfo(@arquivo);
+                FileInfo LogNovo = new FileInfo(arquivo);
 
                 StreamWriter oStreamWriter = LogNovo.AppendText();
 

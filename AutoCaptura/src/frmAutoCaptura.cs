@@ -99,8 +99,8 @@ namespace AutoCaptura
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
             this.Text = " ";
             this.TopMost = true;
-            this.Load += new System.EventHandler(this.Form1_Load);
-            this.Closed += new System.EventHandler(this.Form1_Closed);
+            this.Load += new System.EventHandler(this.frmAutoCaptura_Load);
+            this.Closed += new System.EventHandler(this.frmAutoCaptura_Closed);
             this.ResumeLayout(false);
 
         }
@@ -112,7 +112,7 @@ namespace AutoCaptura
             Close();
         }
 
-        private void Form1_Load(object sender, EventArgs e)
+        private void frmAutoCaptura_Load(object sender, EventArgs e)
         {
             try
             {
@@ -147,7 +147,7 @@ namespace AutoCaptura
             webBrowser1.Print();
         }
 
-        void Form1_Closed(object sender, EventArgs e)
+        void frmAutoCaptura_Closed(object sender, EventArgs e)
         {
             thread= null;            
         }
@@ -166,8 +166,8 @@ namespace AutoCaptura
                 bool _localtestedenovo = false;
                 string login = usuario.Login;
                 string senha = usuario.Senha;
-                string dtinc = "" + datahoraini.ToString("yyyy-MM-dd HH:mm", _ci);
-                string dtfim = "" + DateTime.Now.ToString("yyyy-MM-dd HH:mm");
+                string dtinc = datahoraini.ToString("yyyy-MM-dd HH:mm", _ci);
+                string dtfim = DateTime.Now.ToString("yyyy-MM-dd HH:mm");
                 BuscarLaudos buscalaudos = new BuscarLaudos(_localtestedenovo, login, senha, dtinc, dtfim, CD_SISTEMA, versao, ID_SISTEMA);
                 buscalaudos.LabelStatus = lblEnviando;
                 buscalaudos.ProgressStatus = prgBar;
