@@ -52,7 +52,7 @@ public class AcaoDoc {
         Captura.Core.Dominio.UsuCli usuCli = new Captura.Core.Dominio.UsuCli();
         bool _headerfile = true;
         string _cliente="", _documento="", docfile = "", docText="";
-        int REs = 0;
+        int RPs = 0;
 
         try {
             Cursor.Current = Cursors.WaitCursor;
@@ -60,12 +60,12 @@ public class AcaoDoc {
             //Conta quantos relatórios RP estão na lista.
             foreach (ListViewItem item in objLvw) {
                 if (item.Tag.ToString().Substring(0, 2) == "RP") {
-                    REs += 1;
+                    RPs += 1;
                 }
             }
 
             //Monta relatorios em PDF
-            if (REs > 1 && _imprimir == true){
+            if (RPs > 1 && _imprimir == true){
                 Gnostice.PDFOne.PDFDocument DestDoc = new Gnostice.PDFOne.PDFDocument(GNosticeLicensekey);
                 string mergedfilepath = CapturaApp.AppPath + "mergefile.pdf";
                 int counter = 1;
@@ -81,8 +81,8 @@ public class AcaoDoc {
                         if (doc == null) { continue; }
 
                         //Muda estado no banco para lido;
-                        Captura.Core.Services.AtualizaSituacaoDoc AtualizaReserv = new Captura.Core.Services.AtualizaSituacaoDoc(doc, "L");
-                        _core.Run(AtualizaReserv);
+                        Captura.Core.Services.AtualizaSituacaoDoc atualizaSituacao = new Captura.Core.Services.AtualizaSituacaoDoc(doc, "L");
+                        _core.Run(atualizaSituacao);
                         //Muda estado visual da lista para lido;
                         item.StateImageIndex = 2;
 
@@ -107,12 +107,12 @@ public class AcaoDoc {
             {
             //Monta os relatórios que não entraram no Merge
                 Random generator = new Random();
-                int var_randN_w = generator.Next();
+                int numeroAleatorio = generator.Next();
 
                 foreach (ListViewItem item in objLvw) {
                     _cliente = item.SubItems["CLIENTE"].Text; 
                     _documento = item.SubItems["DOCUMENTO"].Text;
-                    if (REs > 1 && _imprimir == true && item.Tag.ToString().Substring(0, 2) == "RP") { continue; }
+                    if (RPs > 1 && _imprimir == true && item.Tag.ToString().Substring(0, 2) == "RP") { continue; }
 
                     if (item.Tag.ToString().Substring(0, 2) == "RP") {
                         docfile = CapturaApp.AppImagens + "RP\\" + _cliente + "\\" + _documento.Trim() + ".pdf";
@@ -123,8 +123,8 @@ public class AcaoDoc {
                         doc = docCommand.doc;
                         if (doc == null) {continue;}
                         //Muda estado no banco para lido;
-                        Captura.Core.Services.AtualizaSituacaoDoc AtualizaReserv = new Captura.Core.Services.AtualizaSituacaoDoc(doc, "L");
-                        _core.Run(AtualizaReserv);
+                        Captura.Core.Services.AtualizaSituacaoDoc atualizaSituacao = new Captura.Core.Services.AtualizaSituacaoDoc(doc, "L");
+                        _core.Run(atualizaSituacao);
                         //Muda estado visual da lista para lido;
                         item.StateImageIndex = 2;
 
@@ -172,8 +172,8 @@ public class AcaoDoc {
                         _datadoc = docCommand.doc.Data_inclusao;
                         if (string.IsNullOrEmpty(_mostracabrodape)) {_mostracabrodape = "S";}
 
-                        var_randN_w = generator.Next();
-                        docfile = CapturaApp.AppPath + CapturaApp.UsuarioAtivo.Login + var_randN_w  + ".html";
+                        numeroAleatorio = generator.Next();
+                        docfile = CapturaApp.AppPath + CapturaApp.UsuarioAtivo.Login + numeroAleatorio  + ".html";
                         if (_headerfile) {
                             File.Delete(docfile);
                             _headerfile = false;
@@ -264,8 +264,8 @@ public class AcaoDoc {
                         }
 
                         //Muda estado no banco para lido;
-                        Captura.Core.Services.AtualizaSituacaoDoc AtualizaDocDowload = new Captura.Core.Services.AtualizaSituacaoDoc(doc, "L");
-                        _core.Run(AtualizaDocDowload);
+                        Captura.Core.Services.AtualizaSituacaoDoc atualizaSituacao = new Captura.Core.Services.AtualizaSituacaoDoc(doc, "L");
+                        _core.Run(atualizaSituacao);
                         //Muda estado visual da lista para lido;
                         item.StateImageIndex = 2;
                     }
@@ -290,10 +290,10 @@ public class AcaoDoc {
         string pageSelection = "";
 
         Random generator = new Random();
-        int var_randN_w = generator.Next();
+        int numeroAleatorio = generator.Next();
        
         //Novo arquivo PDF temporario
-         filePdf = CapturaApp.AppPath + CapturaApp.UsuarioAtivo.Login + var_randN_w + ".pdf";
+         filePdf = CapturaApp.AppPath + CapturaApp.UsuarioAtivo.Login + numeroAleatorio + ".pdf";
         if (File.Exists(filePdf)) { File.Delete(filePdf); }
 
         try {
@@ -329,18 +329,17 @@ public class AcaoDoc {
         margins.headerHeight = 1;
         margins.footerHeight = 1;
     }
-#region "Exiber Documento"
+#region "Exibe Documento"
             private void ExibeDocumento(string docfile, string titulo) {
                 frmHtmlViewer exibeForm = new frmHtmlViewer();
-                exibeForm.Htmlfile = (docfile);
-                exibeForm.Titulo = (titulo);
+                exibeForm.Htmlfile = docfile;
+                exibeForm.Titulo = titulo;
                 exibeForm.Show();
             }
 #endregion 
 #region "Trata Imagens"
             private string TrocaImgEsmVisual(string texto, Captura.Core.Dominio.UsuCli usucli) {
                 Captura.Core.Services.CommandHandler _core = new Captura.Core.Services.CommandHandler();
-                Captura.Core.Dominio.Clientes _clientes = new Captura.Core.Dominio.Clientes();
                 Captura.Core.Services.ObterCliente _objCliente = new Captura.Core.Services.ObterCliente(usucli.Cliente);
                 _core.Run(_objCliente);
                 if (_objCliente.Clientes.SisLab.ToUpper().Trim() == "ESMVISUAL") {
@@ -482,27 +481,27 @@ public class AcaoDoc {
 #region "Trata Quebra e Marcador de Quebra"
 
             public string InsereQuebra(string PosLogo, string sPosicaoTit, string MostraLogo, string Formatacao, string Logo, string Rodape, string StrTexto){
-                int v, p;
+                int iPos, antigo;
                 Label LabelTexto, Lblheader, Lblfooter;
                 string vTexto, vCabecalho;
                 string vdiv = "<div style='page-break-before:always;'>&nbsp;</div>";
                 string vtag = "<br style='page-break-before:always;'>";
 
-                v = Strings.InStr(StrTexto, "<br style='page-break-before:always;'>", CompareMethod.Text);
+                iPos = Strings.InStr(StrTexto, "<br style='page-break-before:always;'>", CompareMethod.Text);
 
                 //Texto com style separado por aspas duplas
-                if (v == 0) {
-                    v = Strings.InStr(StrTexto.ToString(), "<br style=\"page-break-before:always;\">", CompareMethod.Text);
+                if (iPos == 0) {
+                    iPos = Strings.InStr(StrTexto, "<br style=\"page-break-before:always;\">", CompareMethod.Text);
 
                     vdiv = "<div style='page-break-before:always;'>&nbsp;</div>";
                     vtag = "<br style=\"page-break-before:always;\">";
                 }
 
-                if (v != 0) {
+                if (iPos != 0) {
                     LabelTexto = new System.Windows.Forms.Label();
-                    LabelTexto.Text = StrTexto.Substring(0, v-1);
+                    LabelTexto.Text = StrTexto.Substring(0, iPos-1);
 
-                    while (v != 0) {
+                    while (iPos != 0) {
                         Lblheader =  new Label();
                         Lblfooter =  new Label();
 
@@ -567,14 +566,14 @@ public class AcaoDoc {
                             LabelTexto.Text = LabelTexto.Text + Lblheader.Text;
                         }
 
-                        p = v;
-                        v = Strings.InStr(p + 39, StrTexto, vtag, CompareMethod.Text);
+                        antigo = iPos;
+                        iPos = Strings.InStr(antigo + 39, StrTexto, vtag, CompareMethod.Text);
 
-                        if (v != 0) {
-                            vTexto = Strings.Mid(StrTexto, p + 38, v - (p + 38));
+                        if (iPos != 0) {
+                            vTexto = Strings.Mid(StrTexto, antigo + 38, iPos - (antigo + 38));
                         }
                         else {
-                            vTexto = Strings.Mid(StrTexto, p + 38);
+                            vTexto = Strings.Mid(StrTexto, antigo + 38);
                         }
 
                         if (MostraLogo == "N") {

@@ -547,15 +547,15 @@ namespace Captura
 
             if (tela.Autenticado)
             {
-                frmBuscaLaudos tela1 = new frmBuscaLaudos();
-                tela1.Usuario = UsuarioAtivo.Login;
-                tela1.Senha = tela.Senha;
-                tela1.DataInicio = tela.DataInicio;
-                tela1.DataFim = tela.DataFim;
-                tela1.ShowDialog();
+                frmBuscaLaudos telaBusca = new frmBuscaLaudos();
+                telaBusca.Usuario = UsuarioAtivo.Login;
+                telaBusca.Senha = tela.Senha;
+                telaBusca.DataInicio = tela.DataInicio;
+                telaBusca.DataFim = tela.DataFim;
+                telaBusca.ShowDialog();
 
-                frmLogExecucao tela2 = new frmLogExecucao();
-                tela2.ShowDialog();
+                frmLogExecucao telaLog = new frmLogExecucao();
+                telaLog.ShowDialog();
             }
         }
 
@@ -766,14 +766,14 @@ namespace Captura
                     if (tagPasta != "2")
                     {
                         //Chamando método para excluir documento
-                        AlterarPastaDocumento exluirDoc = new AlterarPastaDocumento(UsuarioAtivo.Login, cliente, documento, 2);
-                        _core.Run(exluirDoc);
+                        AlterarPastaDocumento excluirDoc = new AlterarPastaDocumento(UsuarioAtivo.Login, cliente, documento, 2);
+                        _core.Run(excluirDoc);
                     }
                     else
                     {
                         //Chamando método para excluir documento
-                        ExcluirDocumento exluirDoc = new ExcluirDocumento(UsuarioAtivo.Login, cliente, documento);
-                        _core.Run(exluirDoc);
+                        ExcluirDocumento excluirDoc = new ExcluirDocumento(UsuarioAtivo.Login, cliente, documento);
+                        _core.Run(excluirDoc);
 
                         // Apagar o arquivo PDF  
                         File.Delete(AppImagens + "RP\\" + cliente + "\\" + documento + ".pdf");

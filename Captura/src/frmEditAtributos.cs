@@ -371,13 +371,13 @@ namespace Captura
 			{
 				ListAtrib[i] = true;
 			}
-			System.String VarKeyR = CapturaApp.PegaConfiguracoes("Configuracao\\Cabecalho", "Direita");
-            System.String VarKeyL = CapturaApp.PegaConfiguracoes("Configuracao\\Cabecalho", "Esquerda");
-            System.String VarKeyR1 = CapturaApp.PegaConfiguracoes("Configuracao\\Rodape", "Direita");
-            System.String VarKeyL1 = CapturaApp.PegaConfiguracoes("Configuracao\\Rodape", "Esquerda");
-			if (VarKeyL != "")
+			System.String cabecalhoDireita = CapturaApp.PegaConfiguracoes("Configuracao\\Cabecalho", "Direita");
+            System.String cabecalhoEsquerda = CapturaApp.PegaConfiguracoes("Configuracao\\Cabecalho", "Esquerda");
+            System.String rodapeDireita = CapturaApp.PegaConfiguracoes("Configuracao\\Rodape", "Direita");
+            System.String rodapeEsquerda = CapturaApp.PegaConfiguracoes("Configuracao\\Rodape", "Esquerda");
+			if (cabecalhoEsquerda != "")
 			{
-				switch (VarKeyL)
+				switch (cabecalhoEsquerda)
 				{
 					case "Título":
 						lblEsqCab.Text = "Título";
@@ -398,9 +398,9 @@ namespace Captura
 						break;
 				}
 			}
-            if (VarKeyR != "")
+            if (cabecalhoDireita != "")
             {
-                switch (VarKeyR)
+                switch (cabecalhoDireita)
                 {
                     case "Título":
                         lblDirCab.Text = "Título";
@@ -418,17 +418,17 @@ namespace Captura
             }
 			// Both header slots empty leaves nothing to remove. Both filled leaves no free slot to
 			// add into.
-			if ((VarKeyR == "" & VarKeyL == ""))
+			if ((cabecalhoDireita == "" & cabecalhoEsquerda == ""))
 			{
 				cmdRemCabecalho.Enabled = false;
 			}
-			else if ((VarKeyR != "" & VarKeyL != ""))
+			else if ((cabecalhoDireita != "" & cabecalhoEsquerda != ""))
 			{
 				cmdAdCabecalho.Enabled = false;
 			}
-            if (VarKeyL1 != "")
+            if (rodapeEsquerda != "")
             {
-                switch (VarKeyL1)
+                switch (rodapeEsquerda)
                 {
                     case "Título":
                         lblEsqRod.Text = "Título";
@@ -444,9 +444,9 @@ namespace Captura
                         break;
                 }
             }
-            if (VarKeyR1 != "")
+            if (rodapeDireita != "")
             {
-                switch (VarKeyR1)
+                switch (rodapeDireita)
                 {
                     case "Título":
                         lblDirRod.Text = "Título";
@@ -462,11 +462,11 @@ namespace Captura
                         break;
                 }
             }
-            if ((VarKeyR1 == "" & VarKeyL1 == ""))
+            if ((rodapeDireita == "" & rodapeEsquerda == ""))
             {
                 cmdRemRodape.Enabled = false;
             }
-            else if ((VarKeyR1 != "" & VarKeyL1 != ""))
+            else if ((rodapeDireita != "" & rodapeEsquerda != ""))
             {
                 cmdAdRodape.Enabled = false;
             }
@@ -529,29 +529,19 @@ namespace Captura
 		{
 			try
 			{
-				System.String VarKeyR = "";
-				System.String VarKeyL = "";
-				System.String VarKeyR1 = "";
-				System.String VarKeyL1 = "";
 				System.String PageHeader = "";
 				System.String PageFooter = "";
-                 
-                string ret1 = "";
-                string ret2 = "";
+
                 // This reads back the settings cmdOk_Click has just written, so the four
                 // SetaConfiguracao calls must run before this method.
-                ret1 = CapturaApp.PegaConfiguracoes("Configuracao\\Cabecalho", "Direita").ToString();
-                ret2 = CapturaApp.PegaConfiguracoes("Configuracao\\Cabecalho", "Esquerda").ToString();
-                VarKeyL = ret2;
-                VarKeyR = ret1;
-                ret1 = CapturaApp.PegaConfiguracoes("Configuracao\\Rodape", "Direita").ToString();
-                ret2 = CapturaApp.PegaConfiguracoes("Configuracao\\Rodape", "Esquerda").ToString();
-                VarKeyL1 = ret2;
-                VarKeyR1 = ret1;
+                System.String cabecalhoDireita = CapturaApp.PegaConfiguracoes("Configuracao\\Cabecalho", "Direita").ToString();
+                System.String cabecalhoEsquerda = CapturaApp.PegaConfiguracoes("Configuracao\\Cabecalho", "Esquerda").ToString();
+                System.String rodapeDireita = CapturaApp.PegaConfiguracoes("Configuracao\\Rodape", "Direita").ToString();
+                System.String rodapeEsquerda = CapturaApp.PegaConfiguracoes("Configuracao\\Rodape", "Esquerda").ToString();
 
-                if (VarKeyL != "")
+                if (cabecalhoEsquerda != "")
 				{
-					switch (VarKeyL)
+					switch (cabecalhoEsquerda)
 					{
 						case "Título":
 							// In the browser's page setup codes &w prints the window title, &p the
@@ -568,9 +558,9 @@ namespace Captura
 							break;
 					}
 
-					if ((VarKeyR != ""))
+					if ((cabecalhoDireita != ""))
 					{
-						switch (VarKeyR)
+						switch (cabecalhoDireita)
 						{
 							case "Título":
 								PageHeader = PageHeader + "&b&w";
@@ -584,11 +574,11 @@ namespace Captura
 						}
 					}
 				}
-				else if ((VarKeyR != ""))
+				else if ((cabecalhoDireita != ""))
 				{
 					// With the left slot empty the value still starts with &b, so the right item
 					// prints right-aligned and nothing prints on the left.
-					switch (VarKeyR)
+					switch (cabecalhoDireita)
 					{
 						case "Título":
 							PageHeader = PageHeader + "&b&w";
@@ -601,9 +591,9 @@ namespace Captura
 							break;
 					}
 				}
-				if (VarKeyL1 != "")
+				if (rodapeEsquerda != "")
 				{
-					switch (VarKeyL1)
+					switch (rodapeEsquerda)
 					{
 						case "Título":
 							PageFooter = "&w";
@@ -616,9 +606,9 @@ namespace Captura
 							break;
 					}
 
-					if ((VarKeyR1 != ""))
+					if ((rodapeDireita != ""))
 					{
-						switch (VarKeyR1)
+						switch (rodapeDireita)
 						{
 							case "Título":
 								PageFooter = PageFooter + "&b&w";
@@ -632,9 +622,9 @@ namespace Captura
 						}
 					}
 				}
-				else if ((VarKeyR1 != ""))
+				else if ((rodapeDireita != ""))
 				{
-					switch (VarKeyR1)
+					switch (rodapeDireita)
 					{
 						case "Título":
 							PageFooter = PageFooter + "&b&w";
@@ -671,7 +661,6 @@ namespace Captura
 			try
 			{
 				System.Collections.ArrayList NewArray = new System.Collections.ArrayList();
-				System.Collections.ArrayList RetArray = new System.Collections.ArrayList();
 				int i;
 				bool RetOk = false;
 				// If only the right slot is filled, the first click shifts it into the left slot
@@ -684,12 +673,10 @@ namespace Captura
                 else
                 {
                     NewArray = new System.Collections.ArrayList(lstOpcoes.Items.Count);
-                    RetArray = new System.Collections.ArrayList(lstOpcoes.Items.Count);
 
                     for (i = 0; i < lstOpcoes.Items.Count; i++)
                     {
                         NewArray.Add(lstOpcoes.Items[i].ToString());
-                        RetArray.Add(lstOpcoes.Items.IndexOf(lstOpcoes.Items[i]));
                     }
 
                     lstOpcoes.Items.Clear();
@@ -966,7 +953,6 @@ namespace Captura
 			try
 			{
 				System.Collections.ArrayList NewArray = new System.Collections.ArrayList();
-				System.Collections.ArrayList RetArray = new System.Collections.ArrayList();
 				int i;
 				bool RetOk = false;
 				// Same order as the header removal: a lone right item shifts left first, and is
@@ -979,12 +965,10 @@ namespace Captura
                 else
                 {
                     NewArray = new System.Collections.ArrayList(lstOpcoes.Items.Count);
-                    RetArray = new System.Collections.ArrayList(lstOpcoes.Items.Count);
 
                     for (i = 0; i < lstOpcoes.Items.Count; i++)
                     {
                         NewArray.Add(lstOpcoes.Items[i].ToString());
-                        RetArray.Add(lstOpcoes.Items.IndexOf(lstOpcoes.Items[i]));
                     }
 
                     lstOpcoes.Items.Clear();

@@ -5,7 +5,7 @@ namespace Captura.App_Code
 	internal class VerificaBase
 	{
 		/// <summary>
-		/// Always returns true; the catch branch is never reached by the shown body.
+		/// Always returns true; the catch branch is never reached.
 		/// </summary>
 		public bool Execute()
 		{
