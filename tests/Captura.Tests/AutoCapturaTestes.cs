@@ -120,7 +120,7 @@ namespace Captura.Tests
                 string inicio = Hoje + " 00:00", fim = DateTime.Now.ToString("yyyy-MM-dd HH:mm");
                 Label label = new Label();
                 ProgressBar barra = new ProgressBar();
-                BuscarLaudos busca = new BuscarLaudos(false, "maria", "senha1", inicio, fim, "captura", "2.00", 5);
+                BuscarLaudos busca = new BuscarLaudos(false, "maria", "senha1", inicio, fim, frmAutoCaptura.CD_SISTEMA, "2.00", frmAutoCaptura.ID_SISTEMA);
                 busca.LabelStatus = label;
                 busca.ProgressStatus = barra;
                 new CommandHandler().Run(busca);
@@ -129,9 +129,9 @@ namespace Captura.Tests
                 Assert.Equal(3, barra.Maximum);
                 amb.Sql("UPDATE DOCS SET SITUACAO = 'L'");
 
-                new CommandHandler().Run(new BuscarLaudos(false, "maria", "senha1", inicio, fim, "captura", "2.00", 5));
+                new CommandHandler().Run(new BuscarLaudos(false, "maria", "senha1", inicio, fim, frmAutoCaptura.CD_SISTEMA, "2.00", frmAutoCaptura.ID_SISTEMA));
                 Assert.Equal("3", amb.Valor("SELECT COUNT(*) FROM DOCS WHERE PASTA = 1 AND SITUACAO = 'L'"));
-                new CommandHandler().Run(new BuscarLaudos(true, "maria", "senha1", inicio, fim, "captura", "2.00", 5));
+                new CommandHandler().Run(new BuscarLaudos(true, "maria", "senha1", inicio, fim, frmAutoCaptura.CD_SISTEMA, "2.00", frmAutoCaptura.ID_SISTEMA));
                 Assert.Equal("3", amb.Valor("SELECT COUNT(*) FROM DOCS WHERE PASTA = 1 AND SITUACAO = 'N'"));
                 Assert.Equal("COLESTEROL 180 mg/dL", amb.Valor("SELECT CONTEUDO FROM DOCS WHERE DOCUMENTO = '1003'"));
                 string[] log = amb.Log("LogExecucao.txt").Trim().Split('\n');

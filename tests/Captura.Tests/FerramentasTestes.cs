@@ -145,7 +145,7 @@ namespace Captura.Tests
                     d.Dispose();
                 });
                 Assert.Equal(new[] { "A senha atual não confere.", "A nova senha e a confirmação não conferem.", "Usuário ou senha inválidos", "Senha alterada.", "Personalização do laboratório LAB01 gravada." }, d.Mensagens);
-                new CommandHandler().Run(new BuscarLaudos(true, "ana", "nova1", DateTime.Today.AddDays(-1).ToString("yyyy-MM-dd HH:mm"), DateTime.Now.ToString("yyyy-MM-dd HH:mm"), "captura", "2.00", 5));
+                new CommandHandler().Run(new BuscarLaudos(true, "ana", "nova1", DateTime.Today.AddDays(-1).ToString("yyyy-MM-dd HH:mm"), DateTime.Now.ToString("yyyy-MM-dd HH:mm"), CapturaApp.CD_SISTEMA, "2.00", CapturaApp.ID_SISTEMA));
                 Assert.Equal("UM", amb.Valor("SELECT CONTEUDO FROM DOCS WHERE DOCUMENTO = '1'"));
                 Usuario ana = new UsuarioDAO().Obter("ana");
                 Assert.Equal("nova1 S S - E 1", string.Join(" ", ana.Senha, ana.ImpressaoAutomatica, ana.Logotipo, ana.Posicao_logo + "-", ana.Posicao_titulo, ana.Pasta_entrada));
