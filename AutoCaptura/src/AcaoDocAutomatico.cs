@@ -89,7 +89,7 @@ private string _posicao_rodape;
 
         public void CriaDocumento()
         {
-            ObterUsuCli ocmd = null;
+            ObterUsuCli usucliCommand = null;
             UsuCli usucli = new UsuCli();
             string cliente = "";
             string documento = "";
@@ -126,36 +126,36 @@ private string _posicao_rodape;
                     }
                     else
                     {
-                        ObterUsuario core = new ObterUsuario(_usuarioAtivo.Login);
-                        _core.Run(core);
+                        ObterUsuario usuCommand = new ObterUsuario(_usuarioAtivo.Login);
+                        _core.Run(usuCommand);
 
-                        if (!string.IsNullOrEmpty(core.Usuario.Logotipo))
+                        if (!string.IsNullOrEmpty(usuCommand.Usuario.Logotipo))
                         {
-                            _exibelogotipo = core.Usuario.Logotipo;
+                            _exibelogotipo = usuCommand.Usuario.Logotipo;
                         }
                         else
                         {
                             _exibelogotipo = "N";
                         }
-                        if (!string.IsNullOrEmpty(core.Usuario.Posicao_logo))
+                        if (!string.IsNullOrEmpty(usuCommand.Usuario.Posicao_logo))
                         {
-                            _posicao_logo_usuario = core.Usuario.Posicao_logo;
+                            _posicao_logo_usuario = usuCommand.Usuario.Posicao_logo;
                         }
                         else
                         {
                             _posicao_logo_usuario = "N";
                         }
-                        if (!string.IsNullOrEmpty(core.Usuario.Posicao_titulo))
+                        if (!string.IsNullOrEmpty(usuCommand.Usuario.Posicao_titulo))
                         {
-                            _posicao_titulo = core.Usuario.Posicao_titulo;
+                            _posicao_titulo = usuCommand.Usuario.Posicao_titulo;
                         }
                         else
                         {
                             _posicao_titulo = "B";
                         }
-                        ocmd = new ObterUsuCli(core.Usuario.Login, cliente);
-                        _core.Run(ocmd);
-                        usucli = ocmd.UsuCli;
+                        usucliCommand = new ObterUsuCli(usuCommand.Usuario.Login, cliente);
+                        _core.Run(usucliCommand);
+                        usucli = usucliCommand.UsuCli;
 
                         _mostracabrodape = "S";
                         _formatacao = doc.Formatacao;
@@ -282,8 +282,8 @@ private string _posicao_rodape;
 
                         ImprimeHtml(caminhodocumento);
                     }                                       
-                    AtualizaSituacaoDoc obj = new AtualizaSituacaoDoc(doc, "L");
-                    _core.Run(obj);
+                    AtualizaSituacaoDoc atualizaSituacao = new AtualizaSituacaoDoc(doc, "L");
+                    _core.Run(atualizaSituacao);
                 }
             }
             catch (Exception ex)
