@@ -153,6 +153,12 @@ namespace Captura.Core.Services
 
         private void MostraStatus(string texto, int valor, int maximo)
         {
+            // No AutoCaptura o recebimento roda em outra thread: o andamento é mostrado na thread da janela.
+            if (LabelStatus != null && LabelStatus.InvokeRequired)
+            {
+                LabelStatus.Invoke(new Action<string, int, int>(MostraStatus), texto, valor, maximo);
+                return;
+            }
             if (LabelStatus != null)
             {
                 LabelStatus.Text = texto;
